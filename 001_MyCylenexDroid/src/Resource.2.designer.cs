@@ -6,7 +6,6 @@ namespace MyCylenex.Droid {
 	/// <summary>
 	/// Class containing all the different resources for the application.
 	/// </summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.1.111")]
 	public partial class Resource {
 		public partial class Style {
 			

@@ -7,10 +7,6 @@ namespace MyCylenex
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CylenexFlyoutPageDetail : ContentPage
 	{
-		public CylenexFlyoutPageDetail ()
-		{
-			InitializeComponent ();
-		}
         /// <summary>
         /// Wired from the XAML button's Clicked; async void so the UI event can await the page
         /// push.

@@ -579,12 +579,6 @@ namespace MyCylenex
         {
             Navigation.PushModalAsync(new NearbyPlaces());
         }
-        private void BtnBhubaneswar_Clicked(object sender, EventArgs e)
-        {
-        }
-        private void BtnCuttack_Clicked(object sender, EventArgs e)
-        {
-        }
         /// <summary>
         /// The title is the header of the share sheet, and the uri is the shared link.
         /// </summary>

@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml.Diagnostics;
 
 namespace MyCylenex
 {
-         [XamlFilePath("MobilePage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MobilePage : ContentPage
     {

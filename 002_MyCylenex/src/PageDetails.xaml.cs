@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 
 
-using OpenWhatsApp;
 
 namespace MyCylenex
 {

@@ -1,0 +1,10 @@
+using System;
+
+namespace MyCylenex
+{
+    public class CylenexFlyoutPageFlyoutMenuItem
+    {
+        public string Title { get; set; }
+        public Type TargetType { get; set; }
+    }
+}
