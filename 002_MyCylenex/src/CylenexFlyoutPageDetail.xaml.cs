@@ -42,6 +42,7 @@ namespace MyCylenex
                 }
             }
             ((ItemsView)TopBarCarousel).ItemsSource = carouselList;
+            BindingContext = new { DashboardOptions = carouselList };
 
             string[] arrPlaces1 = new string[] { "Shimlipal National Park", "Sri Jagannath Temple", "Debakunda", "Joranda Water Fall", "Jubliee Park" };
             string[] arrPlaces1Img = new string[] { "Similipal.jpg", "jagannath.jpg", "devkund.jpg", "joranda.jpg", "jublee.jpg" };
@@ -195,6 +196,7 @@ namespace MyCylenex
 
                     }
                 }
+                HotelCarousel.ItemsSource = hotelList;
             }
             catch (Exception err)
             {
@@ -241,6 +243,7 @@ namespace MyCylenex
 
                     }
                 }
+                TravelCarousel.ItemsSource = travelList;
 
             }
             catch (Exception err)
@@ -383,6 +386,7 @@ namespace MyCylenex
                     // it receives.
                     tgr.Tapped += OnFrameTapped;
                     frame.GestureRecognizers.Add(tgr);
+                    EventLayout.Children.Add(frame);
 
 
                 }

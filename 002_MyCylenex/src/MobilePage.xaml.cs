@@ -229,8 +229,6 @@ namespace MyCylenex
                         {
                             NumberOfTapsRequired = 1
                         };
-                        // These images are loaded from the fullsize folder, but this handler opens
-                        // the gallery folder URL for the tapped number.
                         imageTapGestureRecognizer.Tapped += OnImageGalleryTapped;
                         image.GestureRecognizers.Add(imageTapGestureRecognizer);
                     }
@@ -289,7 +287,8 @@ namespace MyCylenex
                 var image = (Image)sender;
                 if (image != null)
                 {
-                    var linkStr = "https://citydirectory.example/organization/" + LocalURL + "/gallery/" + image.ClassId + ".jpg";
+                    // The tapped image's own URL, so both galleries open the picture that was tapped.
+                    var linkStr = ((UriImageSource)image.Source).Uri.OriginalString;
                     Navigation.PushModalAsync(new ZoomPage(linkStr));
                 }
             }

@@ -10,14 +10,16 @@ namespace MyCylenex.Tests
         public void ShowHidesTheCardImageAndASecondTapRestoresIt(string image)
         {
             var user = new User();
-            var show = user.Number("Button: Show >>", user.Shown.Substring(0, user.Shown.IndexOf(image)).Split("Show >>").Length - 1);
+            var card = user.Shown.LastIndexOf(image);
+            var show = user.Number("Button: Show >>", user.Shown.Substring(0, card).Split("Show >>").Length - 1);
+            var images = user.Shown.Split(image).Length;
 
             user.Do("tap " + show);
-            Assert.DoesNotContain(image, user.Shown);
+            Assert.Equal(images - 1, user.Shown.Split(image).Length);
             Assert.Contains("[" + show + "] Button: Hide <<", user.Shown);
 
             user.Do("tap " + show);
-            Assert.Contains(image, user.Shown);
+            Assert.Equal(images, user.Shown.Split(image).Length);
             Assert.Contains("[" + show + "] Button: Show >>", user.Shown);
         }
 
