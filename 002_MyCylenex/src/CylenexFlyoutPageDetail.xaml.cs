@@ -59,6 +59,7 @@ namespace MyCylenex
 
                 }
             }
+            ((ItemsView)CarouselPuri).ItemsSource = carouselList1;
 
             string[] arrPlaces2 = new string[] { "New Digha Sea Beach", "Old Digha Sea Beach", "Biswa Bangla Park", "Digha Science Centre", "Amrabati Park" };
             string[] arrPlaces2Img = new string[] { "NewDigha.jpg", "olddigha.jpg", "BiswaBangla.jpg", "sciencepark.jpg", "Amrabati.jpg" };
