@@ -5,7 +5,7 @@ namespace MyCylenex.Tests
     public class CardTests
     {
         [Theory]
-        [InlineData("icons/1.jpg")]
+        [InlineData("icons/19.jpg")]
         [InlineData("bhubaneswar/NewDigha.jpg")]
         public void ShowHidesTheCardImageAndASecondTapRestoresIt(string image)
         {

@@ -108,10 +108,10 @@ namespace MyCylenex.Tests
         [Fact]
         public void FestivalsOfTheMarketShowAsFrames()
         {
-            var shown = new User().Shown;
+            var shown = string.Join("\n", new User().Shown.Split('\n').Select(line => line.Trim()));
 
-            Assert.Contains("Image: https://festivals.example/images/festivals/rathyatra.jpg\n          Rath Yatra\n          16 July 2027", shown);
-            Assert.Contains("Image: https://festivals.example/images/festivals/konark.jpg\n          Konark Dance Festival\n          1 December 2027", shown);
+            Assert.Contains("Frame\nImage: https://festivals.example/images/festivals/rathyatra.jpg\nRath Yatra\n16 July 2027\n", shown);
+            Assert.Contains("Frame\nImage: https://festivals.example/images/festivals/konark.jpg\nKonark Dance Festival\n1 December 2027\n", shown);
             Assert.DoesNotContain("Digha Beach Festival", shown);
         }
     }

@@ -28,6 +28,13 @@ namespace MyCylenex.Tests
             return printed + Shown;
         }
 
+        // Opens a page over the app, as a modal push from the app's own code does.
+        public string Show(Xamarin.Forms.Page page)
+        {
+            screen.Run(() => Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(page));
+            return Shown = screen.Draw();
+        }
+
         // Taps the nth touchable line that holds the text.
         public string Tap(string text, int nth = 0) => Do("tap " + Number(text, nth));
 
