@@ -170,15 +170,18 @@ namespace Android.App
         public string Do(string command)
         {
             var words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            int Argument(int i) => words.Length > i && int.TryParse(words[i], out var n) ? n : -1;
             Run(() =>
             {
                 switch (words.FirstOrDefault())
                 {
                     case "tap":
-                        touchable[int.Parse(words[1]) - 1]();
+                        if (Argument(1) >= 1 && Argument(1) <= touchable.Count)
+                            touchable[Argument(1) - 1]();
                         break;
                     case "pick":
-                        pickers[int.Parse(words[1])].SelectedIndex = int.Parse(words[2]);
+                        if (pickers.TryGetValue(Argument(1), out var picker) && Argument(2) >= 0 && Argument(2) < picker.Items.Count)
+                            picker.SelectedIndex = Argument(2);
                         break;
                     case "menu":
                         ((FlyoutPage)app.MainPage).IsPresented = true;
