@@ -149,20 +149,22 @@ namespace Android.App
 
         public MainThread Main { get; }
 
-        public Screen(MainThread main)
+        // One subscription for the process, so that an app started again prints each alert once.
+        static Screen()
         {
-            Main = main;
-        }
-
-        internal void Show(Application application)
-        {
-            app = application;
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
+            MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Screen), Page.AlertSignalName, (page, alert) =>
             {
                 Console.WriteLine("[phone] alert " + alert.Title + ": " + alert.Message + " [" + alert.Cancel + "]");
                 alert.SetResult(false);
             });
         }
+
+        public Screen(MainThread main)
+        {
+            Main = main;
+        }
+
+        internal void Show(Application application) => app = application;
 
         public void Run(Action action) => Main.Run(action, Settle);
 
