@@ -6,8 +6,6 @@ namespace MyCylenex.Tests
 {
     public class PlaceTests
     {
-        static Page Modal => Application.Current.NavigationProxy.ModalStack.Last();
-
         // Taps the button of the nth Puri place row; rows stand in the order of their ids.
         static string TapPuri(User user, string button, int place) =>
             user.Tap("Button: " + button, place - 1);
@@ -27,7 +25,7 @@ namespace MyCylenex.Tests
         {
             var user = new User();
             var shown = TapPuri(user, "Details", 3);
-            Assert.IsType<PageDetails>(Modal);
+            Assert.IsType<PageDetails>(User.Modal);
             Assert.Contains("Puri Sea Beach\n", shown);
             Assert.Contains("WebView: https://markets.example/webview/Default.aspx?sldeno=PuriDetails3\n", shown);
 
@@ -42,7 +40,7 @@ namespace MyCylenex.Tests
         {
             var shown = TapPuri(new User(), "Location", 22);
 
-            Assert.IsType<LocationPage>(Modal);
+            Assert.IsType<LocationPage>(User.Modal);
             Assert.Contains("Swetaganga Tank\n", shown);
             Assert.Contains("WebView: https://tourmaps.example/locationview/Default.aspx?sldeno=PuriLocation22\n", shown);
         }
@@ -59,7 +57,7 @@ namespace MyCylenex.Tests
         {
             new User().Tap("Button: Nearby Places");
 
-            Assert.IsType<NearbyPlaces>(Modal);
+            Assert.IsType<NearbyPlaces>(User.Modal);
         }
 
         [Fact]

@@ -7,8 +7,6 @@ namespace MyCylenex.Tests
     // Jobs that read the web services' stand-in, started by stubs/servers/start.
     public class ServiceTests
     {
-        static Page Modal => Application.Current.NavigationProxy.ModalStack.Last();
-
         [Fact]
         public void BannerTellsOfTheNewerStoreVersion()
         {
@@ -21,7 +19,7 @@ namespace MyCylenex.Tests
             var user = new User();
             user.Tap("Image: https://cityportal.example/images/icons/2.jpg");
 
-            Assert.IsType<Organization>(Assert.IsType<NavigationPage>(Modal).CurrentPage);
+            Assert.IsType<Organization>(Assert.IsType<NavigationPage>(User.Modal).CurrentPage);
             Assert.StartsWith("== Hotels ==", user.Shown);
             Assert.Contains("Image: https://imagehost.example/images/org/101.jpg", user.Shown);
             Assert.Contains("Hotel Sea Pearl", user.Shown);
@@ -52,13 +50,13 @@ namespace MyCylenex.Tests
 
             user.Tap("Image: https://cityportal.example/images/org/101.jpg");
             Assert.StartsWith("== Hotel Sea Pearl ==", user.Shown);
-            Assert.Equal(NavigationPage.BarBackgroundColorProperty.DefaultValue, ((NavigationPage)Modal).BarBackgroundColor);
+            Assert.Equal(NavigationPage.BarBackgroundColorProperty.DefaultValue, ((NavigationPage)User.Modal).BarBackgroundColor);
 
             user.Do("back");
             user.Tap("Image: https://cityportal.example/images/org/201.jpg");
             Assert.StartsWith("== Kalinga Tours ==", user.Shown);
-            Assert.Equal(Color.FromHex("#FFA500"), ((NavigationPage)Modal).BarBackgroundColor);
-            Assert.Equal(Color.Black, ((NavigationPage)Modal).BarTextColor);
+            Assert.Equal(Color.FromHex("#FFA500"), ((NavigationPage)User.Modal).BarBackgroundColor);
+            Assert.Equal(Color.Black, ((NavigationPage)User.Modal).BarTextColor);
         }
 
         [Fact]
@@ -89,7 +87,7 @@ namespace MyCylenex.Tests
             {
                 user.Do("back");
                 Assert.Contains("Image: https://citydirectory.example/organization/seapearl/" + image, user.Tap(image));
-                Assert.IsType<ZoomPage>(Modal);
+                Assert.IsType<ZoomPage>(User.Modal);
             }
         }
 

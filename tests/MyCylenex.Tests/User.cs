@@ -15,6 +15,8 @@ namespace MyCylenex.Tests
 
         public string Shown { get; private set; }
 
+        public static Xamarin.Forms.Page Modal => Xamarin.Forms.Application.Current.NavigationProxy.ModalStack.Last();
+
         public User()
         {
             Shown = screen.Draw();
