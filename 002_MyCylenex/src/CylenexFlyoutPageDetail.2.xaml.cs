@@ -11,19 +11,19 @@ namespace MyCylenex
             Button btn = (Button)sender;
             // The button's grandparent must be a StackButton, or this cast throws.
             var StackContent = (Controls.StackButton)btn.Parent.Parent;
-            // A visible StackImage means the card is collapsed; this branch expands the card and
+            // A hidden StackImage means the card is collapsed; this branch expands the card and
             // scrolls to the image.
-            if (StackContent.StackImage.IsVisible)
+            if (!StackContent.StackImage.IsVisible)
             {
                 btn.Text = "Hide <<";
-                StackContent.StackImage.IsVisible = false;
+                StackContent.StackImage.IsVisible = true;
                 StackContent.StackImage.HeightRequest = this.Height - 180;
                 await StackContent.ScrollTo(StackContent.StackImage, animated: true);
             }
             else
             {
                 btn.Text = "Show >>";
-                StackContent.StackImage.IsVisible = true;
+                StackContent.StackImage.IsVisible = false;
                 // Collapsing returns the scroll position to the top.
                 await StackContent.ScrollTo(0, 0, animated: true);
             }

@@ -13,11 +13,14 @@ namespace MyCylenex.Tests
         [Fact]
         public void PuriCarouselShowsItsFivePlaces()
         {
-            var shown = new User().Shown;
+            var user = new User();
+            var last = user.Shown.Split("Show >>").Length - 2;
+            foreach (var show in Enumerable.Range(last - 4, 5).Select(n => user.Number("Show >>", n)).ToList())
+                user.Do("tap " + show);
 
             foreach (var image in new[] { "Similipal", "jagannath", "devkund", "joranda", "jublee" })
-                Assert.Contains("Image: https://cityportal.example/mobile/puri/nearby-places/" + image + ".jpg", shown);
-            Assert.Contains("Jubliee Park", shown);
+                Assert.Contains("Image: https://cityportal.example/mobile/puri/nearby-places/" + image + ".jpg", user.Shown);
+            Assert.Contains("Jubliee Park", user.Shown);
         }
 
         [Fact]
