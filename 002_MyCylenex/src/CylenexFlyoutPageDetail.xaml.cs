@@ -179,15 +179,14 @@ namespace MyCylenex
                 for (int i = 0; i < stringArr.Length; i++)
                 {
                     // Each record needs at least seven fields, because indexes 5 and 6 are read.
-                    // These reads sit outside the inner try, so one short record throws to the
-                    // outer catch and ends the whole loop.
+                    // These reads sit inside the try, so a short record is skipped alone.
                     string[] stringArr1 = stringArr[i].Split(new[] { "-!!-" }, StringSplitOptions.None);
-                    // Field 5 is trimmed and doubles as the image file name, so the picture URL
-                    // depends on the id having no stray whitespace.
-                    var Images = "https://cityportal.example/images/org/" + stringArr1[5].Trim() + ".jpg";
-                    var WebStr = stringArr1[0] + "+##+" + stringArr1[6].Trim();
                     try
                     {
+                        // Field 5 is trimmed and doubles as the image file name, so the picture URL
+                        // depends on the id having no stray whitespace.
+                        var Images = "https://cityportal.example/images/org/" + stringArr1[5].Trim() + ".jpg";
+                        var WebStr = stringArr1[0] + "+##+" + stringArr1[6].Trim();
                         // Field 0 is the name, field 1 the address, field 5 the id and field 6 the
                         // web address.
                         hotelList.Add(new SlideHotelModel { IDNo = stringArr1[5], HotelName = stringArr1[0], Address = stringArr1[1], ImagePath = Images, WebURL = stringArr1[6] });
@@ -233,10 +232,10 @@ namespace MyCylenex
                 {
                     // The travel records have the same seven-field layout as the hotel records.
                     string[] stringArr1 = stringArr[i].Split(new[] { "-!!-" }, StringSplitOptions.None);
-                    var Images = "https://cityportal.example/images/org/" + stringArr1[5].Trim() + ".jpg";
-                    var WebStr = stringArr1[0] + "+##+" + stringArr1[6].Trim();
                     try
                     {
+                        var Images = "https://cityportal.example/images/org/" + stringArr1[5].Trim() + ".jpg";
+                        var WebStr = stringArr1[0] + "+##+" + stringArr1[6].Trim();
                         travelList.Add(new SlideTravelModel { IDNo = stringArr1[5], TravelName = stringArr1[0], Address = stringArr1[1], ImagePath = Images, WebURL =stringArr1[6]});
                     }
                     catch (Exception err)

@@ -36,7 +36,7 @@ namespace MyCylenex.Tests
         }
 
         [Fact]
-        public void ShortRecordEndsTheListWhereItStands()
+        public void ShortRecordEndsTheOrganisationListWhereItStandsAndDropsOnlyItselfFromHotels()
         {
             using (new Services(path => path switch
             {
@@ -46,7 +46,7 @@ namespace MyCylenex.Tests
             }))
             {
                 var user = new User();
-                Assert.DoesNotContain("Sea View", user.Shown);
+                Assert.Contains("Sea View", user.Shown);
 
                 var shop = user.Tap("Image: https://cityportal.example/images/icons/12.jpg");
                 Assert.Contains("Asha Stores\n", shop);
