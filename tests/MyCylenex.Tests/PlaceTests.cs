@@ -14,8 +14,9 @@ namespace MyCylenex.Tests
         public void PuriCarouselShowsItsFivePlaces()
         {
             var user = new User();
-            var last = user.Shown.Split("Show >>").Length - 2;
-            foreach (var show in Enumerable.Range(last - 4, 5).Select(n => user.Number("Show >>", n)).ToList())
+            var shows = user.Shown.Split("Show >>").Length - 1;
+            // The Puri cards are the page's last five with a Show button.
+            foreach (var show in Enumerable.Range(shows - 5, 5).Select(n => user.Number("Show >>", n)).ToList())
                 user.Do("tap " + show);
 
             foreach (var image in new[] { "Similipal", "jagannath", "devkund", "joranda", "jublee" })
