@@ -43,18 +43,18 @@ namespace MyCylenex
                 response.EnsureSuccessStatusCode();
 
                 var result = response.Content.ReadAsByteArrayAsync().Result;
-                String testOutput = Encoding.UTF8.GetString(result);
+                String contents = Encoding.UTF8.GetString(result);
 
                 // Drops the first character and the last five of the body, so the list reads as
                 // the text between them. A body shorter than six characters throws here.
-                testOutput = testOutput.Substring(1);
-                testOutput = testOutput.Substring(0, testOutput.Length - 5);
+                contents = contents.Substring(1);
+                contents = contents.Substring(0, contents.Length - 5);
 
-                String[] spearator1 = { "+##+" };
-                String[] spearator2 = { "-!!-" };
+                String[] recordSeparator = { "+##+" };
+                String[] fieldSeparator = { "-!!-" };
                 // Records are separated by "+##+" and fields by "-!!-". For example
                 // "A-!!-B+##+C-!!-D" gives two records of two fields each.
-                String[] strOrgList = testOutput.Split(spearator1, StringSplitOptions.None);
+                String[] strOrgList = contents.Split(recordSeparator, StringSplitOptions.None);
                 int column = 0;
                 int row = 0;
                 for (int i = 0; i < strOrgList.Length; i++)
@@ -62,7 +62,7 @@ namespace MyCylenex
                     // Each record needs at least six fields: 0 name, 1 area, 3 and 4 phone
                     // numbers, 5 image key. A shorter record throws, and cards already added stay
                     // on screen while the rest are skipped.
-                    String[] strOrgRow = strOrgList[i].Split(spearator2, StringSplitOptions.None);
+                    String[] strOrgRow = strOrgList[i].Split(fieldSeparator, StringSplitOptions.None);
 
                     // The trimmed image key picks the file name, so key 12 loads .../org/12.jpg.
                     var imageSource = "https://imagehost.example/images/org/" + strOrgRow[5].Trim() + ".jpg";
@@ -149,7 +149,7 @@ namespace MyCylenex
                         BorderColor = Color.Green,
                         Content = imgStack
                     };
-                    Frame imgCallFrameWA = new Frame
+                    Frame imgCallFrame1 = new Frame
                     {
                         CornerRadius = 15,
                         WidthRequest = 40,
@@ -171,10 +171,10 @@ namespace MyCylenex
 
                     TapGestureRecognizer tapGestureRecognizerImgCall1 = new TapGestureRecognizer();
                     tapGestureRecognizerImgCall1.Tapped += Frame2Tapped;
-                    imgCallFrameWA.GestureRecognizers.Add(tapGestureRecognizerImgCall1);
+                    imgCallFrame1.GestureRecognizers.Add(tapGestureRecognizerImgCall1);
 
                     imgRow.Children.Add(imgCallFrame, 0, 0);
-                    imgRow.Children.Add(imgCallFrameWA, 1, 0);
+                    imgRow.Children.Add(imgCallFrame1, 1, 0);
 
                     StackLayout stackLayout = new StackLayout
                     {
@@ -209,20 +209,20 @@ namespace MyCylenex
         {
             try
             {
-                Frame Fram1 = (Frame)sender;
+                Frame frame = (Frame)sender;
                 // If child 1 is not a Label, a bare "tel:" URI is still opened.
-                var beheader = "";
+                var number = "";
 
-                if (Fram1.Content.GetType() == typeof(StackLayout))
+                if (frame.Content.GetType() == typeof(StackLayout))
                 {
 
-                    if (((StackLayout)(Fram1.Content)).Children[1].GetType() == typeof(Label))
+                    if (((StackLayout)(frame.Content)).Children[1].GetType() == typeof(Label))
                     {
-                        beheader = ((Label)((StackLayout)(Fram1.Content)).Children[1]).Text;
+                        number = ((Label)((StackLayout)(frame.Content)).Children[1]).Text;
                     }
 
                     // Launcher errors, for example a device that cannot dial, are swallowed below.
-                    await Launcher.OpenAsync(new Uri(string.Format("tel:{0}", beheader)));
+                    await Launcher.OpenAsync(new Uri(string.Format("tel:{0}", number)));
                 }
 
 
@@ -241,18 +241,18 @@ namespace MyCylenex
         {
             try
             {
-                Frame Fram1 = (Frame)sender;
-                var beheader = "";
+                Frame frame = (Frame)sender;
+                var number = "";
 
-                if (Fram1.Content.GetType() == typeof(StackLayout))
+                if (frame.Content.GetType() == typeof(StackLayout))
                 {
 
-                    if (((StackLayout)(Fram1.Content)).Children[1].GetType() == typeof(Label))
+                    if (((StackLayout)(frame.Content)).Children[1].GetType() == typeof(Label))
                     {
-                        beheader = ((Label)((StackLayout)(Fram1.Content)).Children[1]).Text;
+                        number = ((Label)((StackLayout)(frame.Content)).Children[1]).Text;
                     }
 
-                    await Launcher.OpenAsync(new Uri(string.Format("tel:{0}", beheader)));
+                    await Launcher.OpenAsync(new Uri(string.Format("tel:{0}", number)));
                 }
 
 
