@@ -51,14 +51,14 @@ namespace MyCylenex
                 // Fields are separated by "-!!-" and read by fixed position, so the reply must
                 // hold at least 21 fields (indexes 0 to 20); with fewer, the first out-of-range
                 // index throws and every label assigned after that point stays blank.
-                string[] DrpResult = result.Split(SplitData, StringSplitOptions.None);
-                string OrgName = DrpResult[0];
-                string TagLine = DrpResult[15];
-                string ServiceHeader = DrpResult[14];
-                ContactNo = DrpResult[6];
-                WhatsApp = DrpResult[7];
-                GoogleMap = DrpResult[13];
-                LocalURL = DrpResult[12].Trim();
+                string[] fields = result.Split(SplitData, StringSplitOptions.None);
+                string OrgName = fields[0];
+                string TagLine = fields[15];
+                string ServiceHeader = fields[14];
+                ContactNo = fields[6];
+                WhatsApp = fields[7];
+                GoogleMap = fields[13];
+                LocalURL = fields[12].Trim();
                 Title = OrgName;
                 LblOrgName.Text = OrgName;
                 if(TagLine.Trim().Length > 0)
@@ -73,9 +73,9 @@ namespace MyCylenex
                 LblContactNo.Text = "Contact No: " + ContactNo;
                 LblWhatsapp.Text = "WhatsApp No: " + WhatsApp;
                 lblServiceHeader.Text = ServiceHeader;
-                if(DrpResult[1].Trim().Length > 0)
+                if(fields[1].Trim().Length > 0)
                 {
-                    LblContactPerson.Text = "Contact: " + DrpResult[1];
+                    LblContactPerson.Text = "Contact: " + fields[1];
                     LblContactPerson.IsVisible = true;
                 }
                 else
@@ -86,20 +86,20 @@ namespace MyCylenex
                 // The address is built only when the first address field is present; the later
                 // parts are skipped individually when blank, giving for example "Street, Area,
                 // City, Pin: 756001".
-                if(DrpResult[2].Trim().Length > 0)
+                if(fields[2].Trim().Length > 0)
                 {
-                    AddressStr = DrpResult[2].Trim();
-                    if(DrpResult[3].Trim().Length > 0)
+                    AddressStr = fields[2].Trim();
+                    if(fields[3].Trim().Length > 0)
                     {
-                        AddressStr += ", " + DrpResult[3].Trim();
+                        AddressStr += ", " + fields[3].Trim();
                     }
-                    if(DrpResult[4].Trim().Length > 0)
+                    if(fields[4].Trim().Length > 0)
                     {
-                        AddressStr += ", " + DrpResult[4].Trim();
+                        AddressStr += ", " + fields[4].Trim();
                     }
-                    if(DrpResult[5].Trim().Length > 0)
+                    if(fields[5].Trim().Length > 0)
                     {
-                        AddressStr += ", Pin: " + DrpResult[5].Trim();
+                        AddressStr += ", Pin: " + fields[5].Trim();
                     }
                     LblAddress.Text = AddressStr;
                 }
@@ -110,7 +110,7 @@ namespace MyCylenex
                 {
                     // Field 18 is the count of carousel images; images are expected at
                     // images/1.jpg up to images/N.jpg, and a count of 0 gives an empty carousel.
-                    int imggalleryCount = int.Parse(DrpResult[18]);
+                    int imggalleryCount = int.Parse(fields[18]);
                     ObservableCollection<SlideImageModel> images = new ObservableCollection<SlideImageModel>();
                     // The 1-based index becomes both the file name and the IDNo bound to ClassId
                     // in the template, which the tap handler uses to rebuild the same URL.
@@ -136,9 +136,9 @@ namespace MyCylenex
                 {
                     // Field 19 counts the service gallery, laid out two per row in
                     // ImageGalleryLayout.
-                    int imggalleryCount = int.Parse(DrpResult[19]);
-                    int imgCnt = 0;
-                    int imgLft = 0;
+                    int imggalleryCount = int.Parse(fields[19]);
+                    int column = 0;
+                    int row = 0;
                     for (int i = 1; i <= imggalleryCount; i++)
                     {
                         string ImageUrl = "https://citydirectory.example/organization/" + LocalURL + "/gallery/" + i.ToString() + ".jpg";
@@ -165,17 +165,17 @@ namespace MyCylenex
                             BackgroundColor = Color.White,
                             Content = imgLayout
                         };
-                        ImageGalleryLayout.Children.Add(frame, imgCnt, imgLft);
+                        ImageGalleryLayout.Children.Add(frame, column, row);
                         // Column alternates 0, 1, 0, 1 and the row advances after each second
                         // image, so image 3 lands at column 0, row 1.
-                        if (imgCnt < 1)
+                        if (column < 1)
                         {
-                            imgCnt++;
+                            column++;
                         }
                         else
                         {
-                            imgCnt = 0;
-                            imgLft++;
+                            column = 0;
+                            row++;
                         }
                         var imageTapGestureRecognizer = new TapGestureRecognizer
                         {
@@ -194,9 +194,9 @@ namespace MyCylenex
                 {
                     // Field 20 counts the organisation gallery, laid out one per row in column 0
                     // of OrgGalleryLayout.
-                    int imggalleryCount = int.Parse(DrpResult[20]);
-                    int imgCnt = 0;
-                    int imgLft = 0;
+                    int imggalleryCount = int.Parse(fields[20]);
+                    int column = 0;
+                    int row = 0;
                     for (int i = 1; i <= imggalleryCount; i++)
                     {
                         string ImageUrl = "https://citydirectory.example/organization/" + LocalURL + "/fullsize/" + i.ToString() + ".jpg";
@@ -223,8 +223,8 @@ namespace MyCylenex
                             BackgroundColor = Color.White,
                             Content = imgLayout
                         };
-                        OrgGalleryLayout.Children.Add(frame, imgCnt, imgLft);
-                        imgLft++;
+                        OrgGalleryLayout.Children.Add(frame, column, row);
+                        row++;
                         var imageTapGestureRecognizer = new TapGestureRecognizer
                         {
                             NumberOfTapsRequired = 1
