@@ -41,7 +41,7 @@ namespace MyCylenex
 
                 }
             }
-            ((ItemsView)TopBarCarousel).ItemsSource = carouselList;
+            TopBarCarousel.ItemsSource = carouselList;
             BindingContext = new { DashboardOptions = carouselList };
 
             string[] arrPlaces1 = new string[] { "Shimlipal National Park", "Sri Jagannath Temple", "Debakunda", "Joranda Water Fall", "Jubliee Park" };
@@ -59,7 +59,7 @@ namespace MyCylenex
 
                 }
             }
-            ((ItemsView)CarouselPuri).ItemsSource = carouselList1;
+            CarouselPuri.ItemsSource = carouselList1;
 
             string[] arrPlaces2 = new string[] { "New Digha Sea Beach", "Old Digha Sea Beach", "Biswa Bangla Park", "Digha Science Centre", "Amrabati Park" };
             string[] arrPlaces2Img = new string[] { "NewDigha.jpg", "olddigha.jpg", "BiswaBangla.jpg", "sciencepark.jpg", "Amrabati.jpg" };
@@ -76,7 +76,7 @@ namespace MyCylenex
 
                 }
             }
-            ((ItemsView)CarouselBBSR).ItemsSource = carouselList2;
+            CarouselBBSR.ItemsSource = carouselList2;
 
 
             //Cuttack
@@ -96,7 +96,7 @@ namespace MyCylenex
 
                 }
             }
-            ((ItemsView)CarouselCuttack).ItemsSource = carouselList3;
+            CarouselCuttack.ItemsSource = carouselList3;
 
             //Hotel List
             GetHotelList();
@@ -126,8 +126,7 @@ namespace MyCylenex
                 response.EnsureSuccessStatusCode();
                 // This blocks on the read instead of awaiting it.
                 var buffer = response.Content.ReadAsByteArrayAsync().Result;
-                var byteArray = buffer;
-                var contents = System.Text.Encoding.UTF8.GetString(byteArray, 0, byteArray.Length);
+                var contents = System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length);
                 // The service returns the version wrapped in one extra character on each side, so
                 // one character is cut from each end. For example, "\"16\"" becomes "16".
                 contents = contents.Substring(1);
@@ -161,8 +160,7 @@ namespace MyCylenex
                 HttpResponseMessage response = await httpClient.GetAsync(url);
                 response.EnsureSuccessStatusCode();
                 var buffer = response.Content.ReadAsByteArrayAsync().Result;
-                var byteArray = buffer;
-                var contents = System.Text.Encoding.UTF8.GetString(byteArray, 0, byteArray.Length);
+                var contents = System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length);
                 // Here the body loses one leading character and five trailing ones. For example, a
                 // 100-character body leaves 94 characters to split.
                 contents = contents.Substring(1);
@@ -170,26 +168,23 @@ namespace MyCylenex
                 // ends the method with nothing shown.
                 contents = contents.Substring(0, contents.Length - 5);
 
-                var detailArray = new string[] { "+##+" };
-                var innerDetailArray = new string[] { "-!!-" };
                 // Records are separated by "+##+" and the fields inside a record by "-!!-". A
                 // record whose text contains either marker is split wrongly.
-                string[] stringArr = contents.Split(new[] { "+##+" }, StringSplitOptions.None);
+                string[] records = contents.Split(new[] { "+##+" }, StringSplitOptions.None);
                 ObservableCollection<SlideHotelModel> hotelList = new ObservableCollection<SlideHotelModel>();
-                for (int i = 0; i < stringArr.Length; i++)
+                for (int i = 0; i < records.Length; i++)
                 {
                     // Each record needs at least seven fields, because indexes 5 and 6 are read.
                     // These reads sit inside the try, so a short record is skipped alone.
-                    string[] stringArr1 = stringArr[i].Split(new[] { "-!!-" }, StringSplitOptions.None);
+                    string[] fields = records[i].Split(new[] { "-!!-" }, StringSplitOptions.None);
                     try
                     {
                         // Field 5 is trimmed and doubles as the image file name, so the picture URL
                         // depends on the id having no stray whitespace.
-                        var Images = "https://cityportal.example/images/org/" + stringArr1[5].Trim() + ".jpg";
-                        var WebStr = stringArr1[0] + "+##+" + stringArr1[6].Trim();
+                        var imageUrl = "https://cityportal.example/images/org/" + fields[5].Trim() + ".jpg";
                         // Field 0 is the name, field 1 the address, field 5 the id and field 6 the
                         // web address.
-                        hotelList.Add(new SlideHotelModel { IDNo = stringArr1[5], HotelName = stringArr1[0], Address = stringArr1[1], ImagePath = Images, WebURL = stringArr1[6] });
+                        hotelList.Add(new SlideHotelModel { IDNo = fields[5], HotelName = fields[0], Address = fields[1], ImagePath = imageUrl, WebURL = fields[6] });
                     }
                     catch (Exception err)
                     {
@@ -217,26 +212,22 @@ namespace MyCylenex
                 HttpResponseMessage response = await httpClient.GetAsync(url);
                 response.EnsureSuccessStatusCode();
                 var buffer = response.Content.ReadAsByteArrayAsync().Result;
-                var byteArray = buffer;
-                var contents = System.Text.Encoding.UTF8.GetString(byteArray, 0, byteArray.Length);
+                var contents = System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length);
                 contents = contents.Substring(1);
                 // This uses the same trimming rule as the hotel list: one character off the front
                 // and five off the end.
                 contents = contents.Substring(0, contents.Length - 5);
 
-                var detailArray = new string[] { "+##+" };
-                var innerDetailArray = new string[] { "-!!-" };
-                string[] stringArr = contents.Split(new[] { "+##+" }, StringSplitOptions.None);
+                string[] records = contents.Split(new[] { "+##+" }, StringSplitOptions.None);
                 ObservableCollection<SlideTravelModel> travelList = new ObservableCollection<SlideTravelModel>();
-                for (int i = 0; i < stringArr.Length; i++)
+                for (int i = 0; i < records.Length; i++)
                 {
                     // The travel records have the same seven-field layout as the hotel records.
-                    string[] stringArr1 = stringArr[i].Split(new[] { "-!!-" }, StringSplitOptions.None);
+                    string[] fields = records[i].Split(new[] { "-!!-" }, StringSplitOptions.None);
                     try
                     {
-                        var Images = "https://cityportal.example/images/org/" + stringArr1[5].Trim() + ".jpg";
-                        var WebStr = stringArr1[0] + "+##+" + stringArr1[6].Trim();
-                        travelList.Add(new SlideTravelModel { IDNo = stringArr1[5], TravelName = stringArr1[0], Address = stringArr1[1], ImagePath = Images, WebURL =stringArr1[6]});
+                        var imageUrl = "https://cityportal.example/images/org/" + fields[5].Trim() + ".jpg";
+                        travelList.Add(new SlideTravelModel { IDNo = fields[5], TravelName = fields[0], Address = fields[1], ImagePath = imageUrl, WebURL =fields[6]});
                     }
                     catch (Exception err)
                     {
@@ -309,28 +300,24 @@ namespace MyCylenex
                 HttpResponseMessage response = await httpClient.GetAsync(url);
                 response.EnsureSuccessStatusCode();
                 var buffer = response.Content.ReadAsByteArrayAsync().Result;
-                var byteArray = buffer;
-                var contents = System.Text.Encoding.UTF8.GetString(byteArray, 0, byteArray.Length);
+                var contents = System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length);
                 contents = contents.Substring(1);
                 // The festival body also drops one leading and five trailing characters before
                 // splitting.
                 contents = contents.Substring(0, contents.Length - 5);
 
-                var detailArray = new string[] { "+##+" };
-                var innerDetailArray = new string[] { "-!!-" };
-                string[] stringArr = contents.Split(new[] { "+##+" }, StringSplitOptions.None);
-                var num = 0;
-                for (int i = 0; i < stringArr.Length; i++)
+                string[] records = contents.Split(new[] { "+##+" }, StringSplitOptions.None);
+                for (int i = 0; i < records.Length; i++)
                 {
                     // Festival records use field 0 for the name, field 1 for the date and field 2
                     // for the image name. A record with fewer than three fields ends the loop.
-                    string[] stringArr1 = stringArr[i].Split(new[] { "-!!-" }, StringSplitOptions.None);
-                    var Images = "https://festivals.example/images/festivals/" + stringArr1[2].Trim() + ".jpg";
+                    string[] fields = records[i].Split(new[] { "-!!-" }, StringSplitOptions.None);
+                    var imageUrl = "https://festivals.example/images/festivals/" + fields[2].Trim() + ".jpg";
                     // A fixed 130 by 360 request with AspectFill crops each picture to a uniform
                     // banner shape.
                     Image image = new Image
                     {
-                        Source = Images,
+                        Source = imageUrl,
                         HeightRequest = 130,
                         WidthRequest = 360,
                         Aspect = Aspect.AspectFill,
@@ -340,7 +327,7 @@ namespace MyCylenex
 
                     Label lblFestName = new Label
                     {
-                        Text = stringArr1[0],
+                        Text = fields[0],
                         FontSize = 20,
                         TextColor = Color.Black,
                         FontAttributes = FontAttributes.Bold,
@@ -351,7 +338,7 @@ namespace MyCylenex
 
                     Label lblEventDate = new Label
                     {
-                        Text = stringArr1[1],
+                        Text = fields[1],
                         FontSize = 20,
                         TextColor = Color.Black,
                         FontAttributes = FontAttributes.Bold,
@@ -379,8 +366,6 @@ namespace MyCylenex
                         VerticalOptions = LayoutOptions.Center,
 
                     };
-                    // This counts the festival frames built in this pass.
-                    num = num + 1;
                     TapGestureRecognizer tgr = new TapGestureRecognizer();
                     // Every frame shares one handler, which tells the frames apart by the sender
                     // it receives.
