@@ -10,10 +10,10 @@ namespace MyCylenex
         {
             InitializeComponent();
 
-            var urlspaceh = "https://cityguide.example/app/Default.aspx";
+            var url = "https://cityguide.example/app/Default.aspx";
             // Assigning a string converts it implicitly to a UrlWebViewSource, so the portal loads
             // as soon as the page is built.
-            webview.Source = urlspaceh;
+            webview.Source = url;
         }
     }
 }

@@ -3,15 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-
-
-
-
-
-
-
-
-
 namespace MyCylenex
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
