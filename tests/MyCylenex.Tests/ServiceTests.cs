@@ -4,7 +4,7 @@ using Xunit;
 
 namespace MyCylenex.Tests
 {
-    // Jobs that read the web services' stand-in, started by stubs/servers/start.
+    // What the app reads from the web services' stand-in, started by stubs/servers/start.
     public class ServiceTests
     {
         [Fact]
